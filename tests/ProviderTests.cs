@@ -6,6 +6,7 @@ namespace Tests
 {
 	using System;
 	using System.Collections.Generic;
+	using System.Diagnostics;
 	using System.IO;
 	using Elravo.SourceControl.Null;
 	using Elravo.SourceControl.Shared;
@@ -82,6 +83,23 @@ namespace Tests
 			Assert.Equal((3L, file, ScmNodeKind.File), (mNotes[0].Item1, mNotes[0].Item2.FullFilename, mNotes[0].Item2.NodeKind));
 			Assert.Equal((3L, dir, ScmNodeKind.Directory), (mNotes[1].Item1, mNotes[1].Item2.FullFilename, mNotes[1].Item2.NodeKind));
 			Assert.All(mNotes, n => Assert.Equal(ScmActionNotificationEventArgs.ScmCommandType.DeleteFile, n.Item2.CommandType));
+
+			// A directory holding a locked file stays, and the failure reaches the caller unnotified.
+			string locked = Path.Combine(mDir, "locked"), inner = Directory.CreateDirectory(Path.Combine(locked, "inner")).FullName;
+			string held = MakeFile("locked/inner/held.txt");
+			Process.Start("chattr", new[] { "+i", held }).WaitForExit();
+			File.SetUnixFileMode(inner, UnixFileMode.UserRead | UnixFileMode.UserExecute);
+			try
+			{
+				Assert.Throws<UnauthorizedAccessException>(() => mProvider.DeleteFiles(3, new[] { locked }, "msg"));
+				Assert.True(File.Exists(held));
+				Assert.Equal(2, mNotes.Count);
+			}
+			finally
+			{
+				File.SetUnixFileMode(inner, UnixFileMode.UserRead | UnixFileMode.UserWrite | UnixFileMode.UserExecute);
+				Process.Start("chattr", new[] { "-i", held }).WaitForExit();
+			}
 		}
 
 		[Fact]

@@ -120,11 +120,12 @@ namespace Elravo.SourceControl.Null
 							HasLockInfo = false,
 						};
 
-						// The notification is raised only after a successful delete; any failure
-						// in this block skips it and moves on to the next entry.
+						// The notification is raised only after a successful delete. A directory
+						// that is gone by then is skipped; any other failure ends the loop, as for
+						// files.
 						SourceControlManager.Instance.RaiseNotificationEvent(aContextId, eventArgs);
 					}
-					catch { } // Ignore if directory is not available 
+					catch when (!Directory.Exists(relFile)) { } // Ignore if directory is not available
 				}
 			}
 		}
