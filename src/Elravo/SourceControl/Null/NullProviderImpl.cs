@@ -105,11 +105,11 @@ namespace Elravo.SourceControl.Null
 				{
 					try
 					{
-						DirectoryInfo fileInfo = new DirectoryInfo(relFile);
+						DirectoryInfo directoryInfo = new DirectoryInfo(relFile);
 						// Only the top directory's attribute is cleared; Delete(true) then removes
 						// its contents recursively.
-						fileInfo.Attributes &= ~FileAttributes.ReadOnly;
-						fileInfo.Delete(true);
+						directoryInfo.Attributes &= ~FileAttributes.ReadOnly;
+						directoryInfo.Delete(true);
 
 						var eventArgs = new ScmActionNotificationEventArgs
 						{
