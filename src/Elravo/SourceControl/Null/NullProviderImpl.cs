@@ -11,7 +11,6 @@ namespace Elravo.SourceControl.Null
 	using System;
 	using System.Collections.Generic;
 	using System.IO;
-	using LIds.Elravo.SourceControl;
 	using Elravo.SourceControl.Shared;
 	using Elravo.Utils.Data;
 
